@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// No state or behaviour; the constructor is empty.
+/// </summary>
+public class DataManager : MonoBehaviour
+{
+    public DataManager()
+    {
+    }
+}
