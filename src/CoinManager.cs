@@ -53,7 +53,7 @@ public class CoinManager : MonoBehaviour
 
         if (scoreManager == null)
         {
-            Debug.LogError("GameManager not found!");
+            Debug.LogError("ScoreManager not found!");
         }
 
         // Find prize manager
@@ -61,7 +61,7 @@ public class CoinManager : MonoBehaviour
 
         if (prizeManager == null)
         {
-            Debug.LogError("GameManager not found!");
+            Debug.LogError("PrizeManager not found!");
         }
     }
 
@@ -136,12 +136,9 @@ public class CoinManager : MonoBehaviour
             switch (i)
             {
                 case 0:
-                    // Slot 0 goes into StartCoinPositions, not ExtraCoinPositionsList, so the
-                    // extra list starts at the slot 1 offset; ExtraCoinPositionsList[0] is
-                    // therefore (x+4, y, z).
                     if (ExtraCoinPosition)
                     {
-                        StartCoinPositions.Add(ExtraCoinPosition.localPosition);
+                        ExtraCoinPositionsList.Add(ExtraCoinPosition.localPosition);
                     }
                     else
                     {
@@ -473,13 +470,12 @@ public class CoinManager : MonoBehaviour
                 ShowBonusGiant();
 
                 break;
-            // All three XP types score 15.
             case CoinBase.CoinType.XP15:
             case CoinBase.CoinType.XP30:
             case CoinBase.CoinType.XP50:
                 Debug.Log("OnCoinCollected xp15");
 
-                scoreManager.SetScoreCoinsUp(15);
+                scoreManager.SetScoreCoinsUp(coin.cointType == CoinBase.CoinType.XP15 ? 15 : coin.cointType == CoinBase.CoinType.XP30 ? 30 : 50);
 
                 scoreManager.SetCoinsCount();
 
