@@ -40,7 +40,7 @@ public static class Host
                 Engine.Frame(FrameTime);
                 break;
             case "press":
-                var button = Engine.objects.FirstOrDefault(o => o.name == words[1]);
+                var button = Engine.objects.FirstOrDefault(o => o.name == words[1] && o.activeInHierarchy);
                 if (button) button.SendMessage("SetPress");
                 else Console.WriteLine("no button " + words[1] + " on the screen");
                 break;

@@ -11,6 +11,7 @@ public class PrizeTests
         game.Run("fall 30");
         Assert.Equal(1, PrizeManager.instance.Collection[2, 2]);
         Assert.True(Shown("PrizeView"));
+        Assert.True(Shown("Prize3(Clone)(Clone)"));
         Assert.Equal("prize3", Find("PrizeImage").GetComponent<UIDrawTexture>().UI_Data.Image.name);
         Assert.Equal("You won XXXX prize! Collect them all", Find("PrizeText").GetComponent<GUIText>().text);
         game.Run("press MenuButton", "wait 0.1");
