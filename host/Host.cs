@@ -26,6 +26,23 @@ public static class Host
     {
         var words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return true;
+        try
+        {
+            Run(words);
+        }
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+        {
+            Console.WriteLine(Usage);
+        }
+        if (!Engine.QuitRequested) return true;
+        Engine.Quit();
+        return false;
+    }
+
+    const string Usage = "commands: wait S, tap X Y, press NAME, fall N, pause, away S, resume, key escape, look, quit";
+
+    static void Run(string[] words)
+    {
         switch (words[0])
         {
             case "wait":
@@ -66,12 +83,9 @@ public static class Host
                 Engine.QuitRequested = true;
                 break;
             default:
-                Console.WriteLine("commands: wait S, tap X Y, press NAME, fall N, pause, away S, resume, key escape, look, quit");
+                Console.WriteLine(Usage);
                 break;
         }
-        if (!Engine.QuitRequested) return true;
-        Engine.Quit();
-        return false;
     }
 
     static void Look()

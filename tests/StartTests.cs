@@ -70,6 +70,7 @@ public class StartTests
         var camera = Find("UICamera").GetComponent<Camera>();
         var label = Find("CoinsLabel").GetComponent<UIBase>().RectElement;
         var expected = camera.ScreenToWorldPoint(new Vector3(label.x, height - label.y, camera.nearClipPlane));
+        Assert.Equal(expected.x, Find("CoinsShake").transform.position.x);
         Assert.Equal(expected.y, Find("CoinsShake").transform.position.y);
     }
 }
