@@ -410,12 +410,11 @@ public class CoinManager : MonoBehaviour
             case CoinBase.CoinType.CoinShower:
                 Debug.Log("OnCoinCollected: CoinShower");
 
-                // CoinsShowerCount is read but the loop count is fixed at 6.
                 var coinsCount = gameManager.settings.CoinsShowerCount;
 
-                // Six coins in two rows of three, 1.75 apart in x; indices 3 to 5 sit at spawnPosZ
-                // and 0 to 2 one coin further back at spawnPosZ + 1.75, dropped from height 10.
-                for (int i = 0; i < 6; i++)
+                // CoinsShowerCount coins (six by default) in rows 1.75 apart in x; indices from 3 on
+                // sit at spawnPosZ and 0 to 2 one coin further back at spawnPosZ + 1.75, dropped from height 10.
+                for (int i = 0; i < coinsCount; i++)
                 {
                     CoinBase newCoin = null;
                     

@@ -63,6 +63,7 @@ public class PrizeCollectView : MonoBehaviour {
 		 }
 		 if(_prize)
 		 {
+			 if(prize) Destroy(prize);
 			 prize = (GameObject)Instantiate(_prize);
 			 prize.transform.position = new Vector3(0, 12, 13);
 			 prize.transform.rotation = _rotate;
