@@ -243,7 +243,7 @@ public class CoinManager : MonoBehaviour
 
         // Set the bonus Random
 
-        gameManager.ReplaceRandonCoinWithBonus(bonusTypeIndex++);
+        gameManager.ReplaceRandomCoinWithBonus(bonusTypeIndex++);
 
         return true;
     }
@@ -255,7 +255,7 @@ public class CoinManager : MonoBehaviour
     {
         CoinBase newCoin = CreateCoin(type, 0, 0, pos, rot);
 
-        gameManager.AddCon(newCoin);
+        gameManager.AddCoin(newCoin);
     }
     
     /// <summary>
@@ -398,7 +398,7 @@ public class CoinManager : MonoBehaviour
                 {
                     var newCoin = CreateCoin((int) CoinBase.CoinType.CoinWall + i, 0, 0, ExtraCoinPositionsList[i], ExtraCoinPosition.rotation);
 
-                    gameManager.AddCon(newCoin);
+                    gameManager.AddCoin(newCoin);
 
                     scoreManager.SetScoreCoinsUp(1);
 
@@ -429,7 +429,7 @@ public class CoinManager : MonoBehaviour
                         new Vector3(-1.73886f + i * 1.75f, 10f, spawnPosZ + 1.75f), new Quaternion(0.7f, 0f, 0f, -0.7f));
                     }
 
-                    gameManager.AddCon(newCoin);
+                    gameManager.AddCoin(newCoin);
 
                     scoreManager.SetScoreCoinsUp(1);
 
@@ -447,7 +447,7 @@ public class CoinManager : MonoBehaviour
                     1, 
                     0, new Vector3(0, 10, spawnPosZ), Quaternion.identity );
 
-                gameManager.AddCon(newCoinGold);
+                gameManager.AddCoin(newCoinGold);
 
                 scoreManager.SetScoreCoinsUp(1);
 

@@ -322,7 +322,7 @@ public class GameManager : MonoBehaviour
         {
             coin.soundIsPlay = true;
 
-            AddCon(coin);
+            AddCoin(coin);
         }
     }
 
@@ -354,7 +354,7 @@ public class GameManager : MonoBehaviour
         {
             prize.soundIsPlay = true;
 
-            AddCon(prize);
+            AddCoin(prize);
         }
         
         // Create the first Bonus
@@ -365,7 +365,7 @@ public class GameManager : MonoBehaviour
         {
             bonus.soundIsPlay = true;
 
-            AddCon(bonus);
+            AddCoin(bonus);
         }
        
         // Set ScoreLoadData
@@ -398,7 +398,7 @@ public class GameManager : MonoBehaviour
     }
 
     // Replace random coin with bonus
-    public void ReplaceRandonCoinWithBonus(int data)
+    public void ReplaceRandomCoinWithBonus(int data)
     {
         var count = CoinsList.Count;
 
@@ -434,7 +434,7 @@ public class GameManager : MonoBehaviour
         }
      }
 
-    public void AddCon(CoinBase coin)
+    public void AddCoin(CoinBase coin)
     {
         CoinsList.Add(coin);
     }

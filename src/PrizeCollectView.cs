@@ -15,7 +15,7 @@ public class PrizeCollectView : MonoBehaviour {
 		}
 	}
 
-	public void VievPrizeTexture(int number, GameObject _prize)
+	public void ViewPrizeTexture(int number, GameObject _prize)
 	{
 		Quaternion _rotate = Quaternion.identity;
 		 switch(number)
@@ -84,9 +84,9 @@ public class PrizeCollectView : MonoBehaviour {
 			 		Destroy(_child.gameObject);
 			 }
 		 }
-		 float _lenght = 0;
-		 _lenght = SoundManager.instance != null ? SoundManager.instance.GetPrizeSoundLenght() : 3;
-		 Invoke("CloseView", _lenght);
+		 float _length = 0;
+		 _length = SoundManager.instance != null ? SoundManager.instance.GetPrizeSoundLength() : 3;
+		 Invoke("CloseView", _length);
 	}
 	void Update()
 	{

@@ -50,7 +50,7 @@ public class PrizeManager : MonoBehaviour
         prize.prizeType = (CoinBase.PrizeType) (type - 1);
         prize.prizeSubType = (CoinBase.PrizeSubType) (subType - 1);
 
-        GameManager.instance.AddCon(prize);
+        GameManager.instance.AddCoin(prize);
     }
 
     public void AddPrizeToList(CoinBase coin)
@@ -66,7 +66,7 @@ public class PrizeManager : MonoBehaviour
         sellPrize.SubType = subType;
 
         prizeCollectView.gameObject.SetActive(true);
-        prizeCollectView.VievPrizeTexture(type, coin.gameObject);
+        prizeCollectView.ViewPrizeTexture(type, coin.gameObject);
 
         prizeText.SetText();
 

@@ -58,7 +58,7 @@ public class ReadWriteDataManager : MonoBehaviour
             {
                 coin.soundIsPlay = true;
 
-                GameManager.instance.AddCon(coin);
+                GameManager.instance.AddCoin(coin);
             }
         }
 

@@ -27,7 +27,7 @@ public class SoundManager : MonoBehaviour
         AudioSource.PlayClipAtPoint(Clips[(int) type], position);
     }
 
-    public float GetPrizeSoundLenght()
+    public float GetPrizeSoundLength()
     {
         return Clips[(int) SoundType.Sound_Prize].length;
     }

@@ -43,7 +43,7 @@ public class TapManager : MonoBehaviour
 
         var pos = DropPosition.position + new Vector3(across * DropWidth, 0, 0);
 
-        gameManager.AddCon(coinManager.CreateCoin((int) CoinBase.CoinType.NormalCoin, 0, 0, pos, new Quaternion(0.7f, 0, 0, -0.7f)));
+        gameManager.AddCoin(coinManager.CreateCoin((int) CoinBase.CoinType.NormalCoin, 0, 0, pos, new Quaternion(0.7f, 0, 0, -0.7f)));
 
         barEnabled = false;
 
