@@ -298,8 +298,7 @@ public class AdManager : MonoBehaviour {
 		if(ScoreManager.instance)
 		{
 			ScoreData sData = ScoreManager.instance.GetScoreData();
-			string _message = string.Empty;
-			_message = "Congratulations! You made it to Level " + sData.Level + "! Please rate or review " + StringData.gameName + " to give us valuable feedback!";
+			string _message = "Congratulations! You made it to Level " + sData.Level + "! Please rate or review " + StringData.gameName + " to give us valuable feedback!";
 			string _appId = GetReviewValByPlatform();
 			if(adSocialController != null)
 			{
@@ -367,8 +366,7 @@ public class AdManager : MonoBehaviour {
 			ScoreData sData = ScoreManager.instance.GetScoreData();
 			string _score = sData.Score.Substring(0, sData.Score.IndexOf("/"));
 			string _level = sData.Level;
-			string _msg = "Hello my Game";
-			_msg = "My current score on " + StringData.gameName + " is " + _score + " in level " + _level; 
+			string _msg = "My current score on " + StringData.gameName + " is " + _score + " in level " + _level; 
 			if(adSocialController != null)
 			{
 				Debug.Log("~~~~ FacebookPostMessage : {" + _msg +"}");

@@ -243,7 +243,7 @@ public class CoinManager : MonoBehaviour
 
         // Set the bonus Random
 
-        gameManager.ReplaceRandomCoinWithBonus(bonusTypeIndex++);
+        gameManager.ReplaceRandomCoinWithBonus(bonusTypeIndex);
 
         return true;
     }
@@ -253,9 +253,7 @@ public class CoinManager : MonoBehaviour
     /// </summary>
     public void CreateBonusItem(Vector3 pos, Quaternion rot, int type)
     {
-        CoinBase newCoin = CreateCoin(type, 0, 0, pos, rot);
-
-        gameManager.AddCoin(newCoin);
+        gameManager.AddCoin(CreateCoin(type, 0, 0, pos, rot));
     }
     
     /// <summary>
@@ -491,9 +489,7 @@ public class CoinManager : MonoBehaviour
 
             default:
 
-                var str = "OnCoinCollected: default " + (int) coin.cointType;
-
-                Debug.Log(str);
+                Debug.Log("OnCoinCollected: default " + (int) coin.cointType);
 
                 break;
         }

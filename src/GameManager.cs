@@ -166,9 +166,7 @@ public class GameManager : MonoBehaviour
         // loading reports failure.
         if (coinManager)
         {
-            var status = readWriteDataManager.LoadFromUserData();
-
-            if (status == false)
+            if (readWriteDataManager.LoadFromUserData() == false)
             {
                 CreateDefaultCoins();
             }
@@ -223,11 +221,9 @@ public class GameManager : MonoBehaviour
 
     void SetWallPosition(bool up)
     {
-        var isUp = wall.isUp;
-
         if (up)
         {
-            if (isUp == false)
+            if (wall.isUp == false)
             {
                 wall.isUp = true;
 
@@ -238,7 +234,7 @@ public class GameManager : MonoBehaviour
         }
         else
         {
-            if (isUp == true)
+            if (wall.isUp == true)
             {
                 wallBackMove = true;
 
@@ -460,9 +456,7 @@ public class GameManager : MonoBehaviour
 
     public float GetPauseTime()
     {
-        var deltaTime = Time.time - startWaitTime;
-
-        return deltaTime;
+        return Time.time - startWaitTime;
     }
 
     public void SetPauseTime(float data)
@@ -589,9 +583,7 @@ public class GameManager : MonoBehaviour
 
                 if (SoundManager.instance)
                 {
-                    SoundManager.SoundType type = SoundManager.SoundType.Sound_Regeneration;
-
-                    SoundManager.instance.PlayPointSound(type, transform.position);
+                    SoundManager.instance.PlayPointSound(SoundManager.SoundType.Sound_Regeneration, transform.position);
                 }
             }
 

@@ -84,8 +84,7 @@ public class PrizeCollectView : MonoBehaviour {
 			 		Destroy(_child.gameObject);
 			 }
 		 }
-		 float _length = 0;
-		 _length = SoundManager.instance != null ? SoundManager.instance.GetPrizeSoundLength() : 3;
+		 float _length = SoundManager.instance != null ? SoundManager.instance.GetPrizeSoundLength() : 3;
 		 Invoke("CloseView", _length);
 	}
 	void Update()
