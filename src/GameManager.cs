@@ -84,7 +84,7 @@ public class GameManager : MonoBehaviour
     float deltaCounter = 0;
 
     float currentTime = 0;
-    float time = 30;
+    float time = gen_max_time;
 
 
     public Randomizer randomizer;
@@ -577,7 +577,7 @@ public class GameManager : MonoBehaviour
 
             time--;
 
-            if ((time == 0) && (scoreManager.GetCoinsCount() < 40))
+            if ((time == 0) && (scoreManager.GetCoinsCount() < gen_max_coins))
             {
                 scoreManager.SetCoinsCount();
 
@@ -590,7 +590,7 @@ public class GameManager : MonoBehaviour
             // After zero the counter goes to -1 and is reset to 30.
             if (time < 0)
             {
-                time = 30;
+                time = gen_max_time;
             }
 
             TimerLabel.UI_Data.Text = time.ToString();
