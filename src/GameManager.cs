@@ -750,10 +750,6 @@ public class Settings
     public int MaxPrizeCount = 6;
     public int DefaultCoinsCount = 100;
     public int CoinsShowerCount = 6;
-    /// <summary>
-    /// Wall is serialized into the inspector; StartYPosition is overwritten in InitWall from the
-    /// wall's scene position.
-    /// </summary>
     public float GenerateTimeInteral = 100f;
     public int VibroCount = 20;
 }
@@ -761,6 +757,10 @@ public class Settings
 [Serializable]
 public class Wall
 {
+    /// <summary>
+    /// Wall is serialized into the inspector; StartYPosition is overwritten in InitWall from the
+    /// wall's scene position.
+    /// </summary>
     public float StartYPosition = 0;
     
     public GameObject RootWall;
