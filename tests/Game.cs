@@ -66,7 +66,7 @@ public sealed class Game : IDisposable
     /// <summary>Lays an item on the board as CoinManager does; returns its index for `fall`.</summary>
     public static int Put(CoinBase.CoinType type)
     {
-        Board.AddCoin(Coins.CreateCoin((int) type, 0, 0, new Vector3(0, 1, 6), Quaternion.identity));
+        Coins.CreateBonusItem(new Vector3(0, 1, 6), Quaternion.identity, (int) type);
         return Board.CoinsList.Count - 1;
     }
 
